@@ -1,0 +1,140 @@
+using System;
+using MelviRix.Monitor;
+using System.ComponentModel;
+using MelviRix.Data.Core;
+using MelviRix.Data.WDFFile;
+
+namespace MelviRix.Data.DataFileAccess
+{
+    public class WDFDataFileReader : IDataFileReader
+    {
+        public const string FileExtName = ".wdf";
+        WDFFileDataProvider provider;
+        private long fileDataNum;
+        const int dataBlockSize = 50000;
+        private string dataFile;
+        DisplaySetting displaySetting;
+
+        #region IDataFileReader 成员
+        public WDFDataFileReader()
+        {
+            provider = null;
+            fileDataNum = 0;
+            dataFile = "";
+            displaySetting = null;
+        }
+        public string DeviceSerialNo
+        {
+            get
+            {
+                return "";
+            }
+        }
+
+        public long FileDataNum
+        {
+            get { return fileDataNum; }
+        }
+
+        public IDataProvider GetDataProvider()
+        {
+            return provider;
+        }
+
+        public DisplaySetting GetDisplaySetting()
+        {
+            return displaySetting;
+        }
+
+        public bool OpenDataFile(string path)
+        {
+            dataFile = path;
+            provider = new WDFFileDataProvider();
+            bool success=false;
+            bool opened = provider.OpenReader(path);
+            if (opened)
+            {
+                success=provider.ReadInfo();
+                if (success)
+                {
+                    fileDataNum = provider.FileDataNum;
+                }
+            }
+            return success;
+        }
+
+        public bool LoadAllDataBlock(BackgroundWorker work, int fileIndex, int fileNum)
+        {
+            bool success = true;
+
+            long readBlockNum = fileDataNum / dataBlockSize;
+            if (fileDataNum % dataBlockSize != 0)
+                readBlockNum++;
+
+            long no=provider.OriginNo;
+            long outNo = -1;
+            for (long i = 0; success &&  i < readBlockNum && outNo<fileDataNum; ++i)
+            {
+                success = provider.ReadData(no + dataBlockSize * i, dataBlockSize,ref outNo);
+                work.ReportProgress(Convert.ToInt32((i + 1) * 100 / readBlockNum));
+            }
+
+            if (success)
+            {
+                if (!LoadDisplaySetting())
+                    ConstructDisplaySetting();
+            }
+
+            provider.CloseReader();
+
+            return success;
+        }
+
+        public bool LoadDataBlock(int dataNum)
+        {
+            bool success = false;
+            success = provider.ReadData(provider.NextNo, dataNum);
+            return success;
+        }
+
+        public void GetData(int chIndex, long startNo, long endNo, out byte[] dataBytes)
+        {
+            provider.GetData(chIndex, startNo, endNo, out dataBytes);
+        }
+        #endregion
+
+        private void ConstructDisplaySetting()
+        {
+            DisplaySetting setting = DisplaySettingHelper.ConstructDisplaySetting(provider, 50,
+                50, LabelMode.NO_EXTEND, true, false);
+            for (int i = 0; i < provider.TagNum && i < 50; ++i)
+            {
+                IChannel channle = provider.GetChannel(i);
+                long no;
+                double min = channle.GetMin(out no);
+                double max = channle.GetMax(out no);
+                double scaleMin;
+                double scaleMax;
+                DataUtility.CalcScaleMinMax(min, max, out scaleMin, out scaleMax);
+                setting.groups[0].waves[i].scaleMax = scaleMax;
+                setting.groups[0].waves[i].scaleMin = scaleMin;
+
+            }
+            setting.groups[0].zoneMode = (int)RecordZoneMode.ALL;
+            setting.autoX = true;
+            this.displaySetting = setting;
+        }
+
+        private bool LoadDisplaySetting()
+        {
+            bool success = false;
+            DisplaySetting setting = new DisplaySetting(50, 50);
+            if (DisplaySettingHelper.LoadDisplaySetting(setting, dataFile))
+            {
+                displaySetting = setting;
+                success = true;
+            }
+            return success;
+        }
+    }
+}
