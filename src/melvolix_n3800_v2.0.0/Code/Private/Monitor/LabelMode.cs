@@ -1,0 +1,7 @@
+namespace MelviRix.Monitor
+{
+    public enum LabelMode
+    {
+        NO_EXTEND
+    }
+}

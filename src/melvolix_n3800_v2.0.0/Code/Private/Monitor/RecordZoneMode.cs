@@ -1,0 +1,7 @@
+namespace MelviRix.Monitor
+{
+    public enum RecordZoneMode
+    {
+        ALL
+    }
+}
