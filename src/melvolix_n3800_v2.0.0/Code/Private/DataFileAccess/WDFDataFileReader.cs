@@ -109,10 +109,10 @@ namespace MelviRix.Data.DataFileAccess
                 50, LabelMode.NO_EXTEND, true, false);
             for (int i = 0; i < provider.TagNum && i < 50; ++i)
             {
-                IChannel channle = provider.GetChannel(i);
+                IChannel channel = provider.GetChannel(i);
                 long no;
-                double min = channle.GetMin(out no);
-                double max = channle.GetMax(out no);
+                double min = channel.GetMin(out no);
+                double max = channel.GetMax(out no);
                 double scaleMin;
                 double scaleMax;
                 DataUtility.CalcScaleMinMax(min, max, out scaleMin, out scaleMax);

@@ -97,10 +97,10 @@ namespace MelviRix.Data.DataFileAccess
             DisplaySetting setting = DisplaySettingHelper.ConstructDisplaySetting(provider, 50, 50, LabelMode.NO_EXTEND, true, false);
             for (int i = 0; i < provider.TagNum && i < 50; ++i)
             {
-                IChannel channle = provider.GetChannel(i);
+                IChannel channel = provider.GetChannel(i);
                 long no;
-                double min = channle.GetMin(out no);
-                double max = channle.GetMax(out no);
+                double min = channel.GetMin(out no);
+                double max = channel.GetMax(out no);
                 double gain = Math.Abs(max - min);
                 double scaleMin;
 				double scaleMax;
