@@ -101,7 +101,6 @@ namespace MelviRix.Data.DataFileAccess
                 long no;
                 double min = channel.GetMin(out no);
                 double max = channel.GetMax(out no);
-                double gain = Math.Abs(max - min);
                 double scaleMin;
 				double scaleMax;
                 DataUtility.CalcScaleMinMax(min, max, out scaleMin, out scaleMax);
