@@ -92,9 +92,7 @@ namespace MelviRix.Data.DataFileAccess
 
         public bool LoadDataBlock(int dataNum)
         {
-            bool success = false;
-            success = provider.ReadData(provider.NextNo, dataNum);
-            return success;
+            return provider.ReadData(provider.NextNo, dataNum);
         }
 
         public void GetData(int chIndex, long startNo, long endNo, out byte[] dataBytes)
